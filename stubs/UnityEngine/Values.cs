@@ -16,8 +16,7 @@ namespace UnityEngine {
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 
 		public void Normalize () {
-			float length = MathF.Sqrt (sqrMagnitude);
-			this = length > 0 ? this * (1 / length) : new Vector3 ();
+			this = this * (1 / MathF.Sqrt (sqrMagnitude));
 		}
 
 		public static Vector3 operator + (Vector3 a, Vector3 b) {
@@ -69,7 +68,7 @@ namespace UnityEngine {
 
 		// max excluded
 		public static int Range (int min, int max) {
-			return max > min ? random.Next (min, max) : min;
+			return random.Next (min, max);
 		}
 
 		// max included
