@@ -85,6 +85,8 @@ public static class Scenes {
 		GameObject cat = Make ("Cat");
 		CatBasicAIBehaviour ai = cat.AddComponent<CatBasicAIBehaviour> ();
 		ai.speed = 3;
+		// the AI's own gravity, scaled by gravityScale, stands for the engine's
+		cat.AddComponent<Rigidbody> ().useGravity = false;
 		ai.Cat_Audio = cat.AddComponent<AudioSource> ();
 		ai.Cat_Spawn_AudioList = new[] { new AudioClip ("meow") };
 		GameObject body = Make ("body");

@@ -227,6 +227,7 @@ public class CatBasicAIBehaviour : MonoBehaviour {
 
 	void FixedUpdate (){
 		Vector3 gravity = globalGravity * gravityScale * Vector3.up;
+		rb.AddForce (gravity, ForceMode.Acceleration);
 	}
 
 }

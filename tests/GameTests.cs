@@ -144,7 +144,7 @@ public class GameTests {
 		Play.Frame ();
 		Assert.True (cat.Dead);
 		Assert.False (cat.GetComponentInChildren<Animator> ().enabled);
-		Assert.True (cat.GetComponentInChildren<Rigidbody> ().useGravity);
+		Assert.True (cat.GetComponentInChildren<catBody> ().GetComponent<Rigidbody> ().useGravity);
 		Assert.Equal (1, Heard ("swish"));
 		Assert.Equal (1, Heard ("slap"));
 	}

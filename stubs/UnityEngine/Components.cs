@@ -58,6 +58,14 @@ namespace UnityEngine {
 	public class Rigidbody : Component {
 		public bool useGravity = true;
 		public bool isKinematic;
+
+		// no physics: the force moves nothing
+		public void AddForce (Vector3 force, ForceMode mode) {
+		}
+	}
+
+	public enum ForceMode {
+		Acceleration
 	}
 
 	public class Collider : Component {
