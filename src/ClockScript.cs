@@ -27,11 +27,8 @@ public class ClockScript : MonoBehaviour {
         
     }
     void LateUpdate () {
-		Quaternion temp = needle.transform.rotation;
-		// One full turn over the level: progression 0.25 gives 90 degrees. The previous rotation
-		// is discarded.
-		temp = Quaternion.Euler(0, 0, 360*levelManager.GetComponent<LevelManager>().levelProgression());
-		needle.transform.rotation = temp;
+		// One full turn over the level: progression 0.25 gives 90 degrees.
+		needle.transform.rotation = Quaternion.Euler(0, 0, 360*levelManager.GetComponent<LevelManager>().levelProgression());
 		
 	}
 }

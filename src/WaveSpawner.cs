@@ -36,7 +36,7 @@ public class WaveSpawner : MonoBehaviour {
 			spawnTimer = 0;
 			diviation = Random.Range (0,SpawnDiviation);
 			Vector3 pos = spawnPoints [Random.Range(0, spawnPoints.Count)].transform.position;
-			GameObject toSpawn = Instantiate(spawnObj,pos,directionAngle); //spawn object
+			Instantiate(spawnObj,pos,directionAngle); //spawn object
 			// Not floored. With rate 3 and hazard 0.5 the interval goes 2.5, then 2. At zero or
 			// below, a cat spawns every frame.
 			SpawnRate -= hazardLevel;//decrease spawn by hazzard factor
