@@ -35,10 +35,7 @@ public class CatBossScript : MonoBehaviour {
 		// it.
 		if (hp == 0) {
 			Debug.Log ("rundeath");
-            Object death_script = FindObjectOfType(typeof(CatHitScript));
-            CatHitScript death = death_script as CatHitScript;
-
-            death.Death();
+			FindObjectOfType<CatHitScript> ().Death ();
 		}
 		GetComponent<Animator> ().SetInteger ("HP", hp);
 	}

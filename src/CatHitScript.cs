@@ -54,9 +54,7 @@ public class CatHitScript : MonoBehaviour {
 
 	public void AfterDeath()
 	{
-		Object lm_obj = FindObjectOfType (typeof(LevelManager));
-		LevelManager lm = lm_obj as LevelManager;
-		lm.loseGame ();
+		FindObjectOfType<LevelManager> ().loseGame ();
 	}
 		
 }

@@ -24,12 +24,8 @@ namespace UnityEngine {
 			return Engine.scene.Where (g => g.activeInHierarchy).SelectMany (g => g.components).Where (type.IsInstanceOfType).ToArray ();
 		}
 
-		public static Object FindObjectOfType (Type type) {
-			return FindObjectsOfType (type).FirstOrDefault ();
-		}
-
 		public static T FindObjectOfType<T> () where T : Object {
-			return (T)FindObjectOfType (typeof(T));
+			return (T)FindObjectsOfType (typeof(T)).FirstOrDefault ();
 		}
 
 		public static GameObject Instantiate (GameObject original) {
